@@ -258,7 +258,7 @@ namespace EduSweep_2.Backends
                     foreach (ZipEntry file in zip)
                     {
                         if (getSignatureFilePath(file.FileName) != null)
-                            file.Extract(Application.StartupPath + @"\Signatures", true);
+                            file.Extract(Application.StartupPath + @"\Signatures", ExtractExistingFileAction.OverwriteSilently);
                     }
                 }
 

@@ -1,0 +1,38 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace EduSweep.Tests
+{
+    /// <summary>
+    /// Gives each test fresh key folders beside Application.StartupPath, where the program keeps
+    /// them, and a Scanned folder for the files it works on; removes them all afterwards.
+    /// </summary>
+    public abstract class ProgramFolders : IDisposable
+    {
+        protected static readonly string Root = Application.StartupPath;
+        static readonly string[] folders = { "Quarantine", "Signatures", "Reports", "Tasks", "Scanned" };
+
+        protected ProgramFolders()
+        {
+            Dispose();
+            foreach (string folder in folders)
+                Directory.CreateDirectory(Path.Combine(Root, folder));
+        }
+
+        protected static string InFolder(string folder, string name)
+        {
+            return Path.Combine(Root, folder, name);
+        }
+
+        public void Dispose()
+        {
+            foreach (string folder in folders)
+                if (Directory.Exists(Path.Combine(Root, folder)))
+                    Directory.Delete(Path.Combine(Root, folder), true);
+        }
+    }
+}
