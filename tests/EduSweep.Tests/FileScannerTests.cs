@@ -13,7 +13,7 @@ namespace EduSweep.Tests
         static string sample(string name, string content)
         {
             string path = InFolder("Scanned", name);
-            File.WriteAllBytes(path, Encoding.ASCII.GetBytes(content));
+            File.WriteAllBytes(path, Encoding.GetEncoding(28591).GetBytes(content));
             return path;
         }
 
@@ -59,6 +59,20 @@ namespace EduSweep.Tests
             Assert.Equal("Unknown", FileScanner.getTrIDFileExtension(path));
             Assert.Empty(types(path));
             Assert.Equal("Unknown (Scan Error)", FileScanner.getTrIDFileExtension(InFolder("Scanned", "missing.bin")));
+        }
+
+        [Fact]
+        public void OwnerAndMimeTypeComeFromTheFile()
+        {
+            string text = sample("notes.txt", "hello\n");
+            string png = sample("image.bin", "\x89PNG\r\n\x1a\n\0\0\0\rIHDR\0\0\0\x10\0\0\0\x10\x08\x06\0\0\0");
+            string missing = InFolder("Scanned", "missing.txt");
+
+            Assert.Equal(Environment.MachineName + @"\" + Environment.UserName, FileScanner.getFileOwnerWMI(text));
+            Assert.Equal("text/plain", FileScanner.getMIMEType(text));
+            Assert.Equal("image/png", FileScanner.getMIMEType(png));
+            Assert.Equal("application/unknown", FileScanner.getMIMEType(missing));
+            Assert.Equal("None (Scan Error)", FileScanner.getFileOwnerWMI(missing));
         }
     }
 }
