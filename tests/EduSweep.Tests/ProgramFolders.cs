@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Windows.Forms;
+using EduSweep_2.Properties;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -9,7 +10,8 @@ namespace EduSweep.Tests
 {
     /// <summary>
     /// Gives each test fresh key folders beside Application.StartupPath, where the program keeps
-    /// them, and a Scanned folder for the files it works on; removes them all afterwards.
+    /// them, and a Scanned folder for the files it works on; removes them all afterwards and
+    /// forgets any settings the test changed.
     /// </summary>
     public abstract class ProgramFolders : IDisposable
     {
@@ -33,6 +35,7 @@ namespace EduSweep.Tests
             foreach (string folder in folders)
                 if (Directory.Exists(Path.Combine(Root, folder)))
                     Directory.Delete(Path.Combine(Root, folder), true);
+            Settings.Default.Reload();
         }
     }
 }

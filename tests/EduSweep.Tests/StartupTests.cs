@@ -51,14 +51,7 @@ namespace EduSweep.Tests
             string oldReport = oldFile("Reports", "old.html");
             Settings.Default.QuarantineCleanupEnabled = false;
             Settings.Default.ReportCleanupEnabled = false;
-            try
-            {
-                start();
-            }
-            finally
-            {
-                Settings.Default.Reload();
-            }
+            start();
 
             Assert.True(File.Exists(oldQuarantined));
             Assert.True(File.Exists(oldReport));

@@ -251,7 +251,7 @@ namespace EduSweep_2.Backends
 
             try
             {
-                downloader.DownloadFile(new Uri("http://mark0.net/download/triddefs.zip"), Application.StartupPath + @"\Signatures\triddefs.zip");
+                downloader.DownloadFile(new Uri(Settings.Default.TridDefinitionsPath), Application.StartupPath + @"\Signatures\triddefs.zip");
 
                 using (ZipFile zip = ZipFile.Read(Application.StartupPath + @"\Signatures\triddefs.zip"))
                 {

@@ -165,5 +165,17 @@ namespace EduSweep_2.Properties {
                 this["MaximumReportAge"] = value;
             }
         }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:8000/triddefs.zip")]
+        public string TridDefinitionsPath {
+            get {
+                return ((string)(this["TridDefinitionsPath"]));
+            }
+            set {
+                this["TridDefinitionsPath"] = value;
+            }
+        }
     }
 }
