@@ -24,7 +24,7 @@ namespace EduSweep.Tests
         {
             SignatureCreatorTests.createSignature("Worm", "Ann", ".vbs", "autorun");
             SignatureCreatorTests.createSignature("Adware", "Bob", ".exe,.dll", "toolbar");
-            File.Copy(Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "TrIDDefs.TRD"), InFolder("Signatures", "TrIDDefs.TRD"));
+            installTrIDDefinitions();
 
             ArrayList signatures = Signatures.getSignatures();
             Assert.Equal(2, signatures.Count);

@@ -17,11 +17,6 @@ namespace EduSweep.Tests
             return path;
         }
 
-        static void installTrIDDefinitions()
-        {
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TrIDDefs.TRD"), InFolder("Signatures", "TrIDDefs.TRD"));
-        }
-
         static string[] types(string path)
         {
             return FileScanner.getTrIDFileTypes(path).Cast<ListViewItem>().Select(i => i.Text + "|" + i.SubItems[1].Text).ToArray();

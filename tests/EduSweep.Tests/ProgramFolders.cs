@@ -30,6 +30,14 @@ namespace EduSweep.Tests
             return Path.Combine(Root, folder, name);
         }
 
+        /// <summary>
+        /// Puts the TrID stand-in's definitions, copied beside the tests, into Signatures.
+        /// </summary>
+        protected static void installTrIDDefinitions()
+        {
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TrIDDefs.TRD"), InFolder("Signatures", "TrIDDefs.TRD"));
+        }
+
         public void Dispose()
         {
             foreach (string folder in folders)

@@ -47,7 +47,7 @@ namespace EduSweep.Tests
         {
             File.Copy(Path.Combine(repository, "Autorun Worm.xml"), InFolder("Signatures", "Autorun Worm.xml"));
             File.WriteAllText(InFolder("Signatures", "Fake Toolbar.xml"), "an older release");
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TrIDDefs.TRD"), InFolder("Signatures", "TrIDDefs.TRD"));
+            installTrIDDefinitions();
             File.SetLastWriteTime(InFolder("Signatures", "TrIDDefs.TRD"), DateTime.Now);
 
             Assert.Equal(new[] { "Fake Toolbar|Update" }, listed(new Updates()));
