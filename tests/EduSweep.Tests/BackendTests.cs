@@ -1,5 +1,6 @@
 using System.Collections;
 using System.IO;
+using System.Linq;
 using System.Xml.Linq;
 using EduSweep_2.Backends;
 using Xunit;
@@ -11,12 +12,15 @@ namespace EduSweep.Tests
         [Fact]
         public void TaskFileReadsBackWhatWasSaved()
         {
-            ScanTasks.createTask("Nightly", new ArrayList { "/home", @"\\nas\share\" }, new ArrayList { "/home/tmp" }, new ArrayList(), new ArrayList(), new ArrayList { "Worm", "Adware" });
+            ScanTasks.createTask("Nightly", new ArrayList { "/home", @"\\nas\share\" }, new ArrayList { "/home/tmp" }, new ArrayList { "cache" }, new ArrayList { ".tmp" }, new ArrayList { "Worm", "Adware" });
 
             Assert.Equal("Nightly", ScanTasks.getTitle("Nightly"));
             Assert.Equal(new[] { "/home", @"\\nas\share\" }, ScanTasks.getTargets("Nightly").ToArray());
             Assert.Equal(new[] { "/home/tmp" }, ScanTasks.getLocationExclusions("Nightly").ToArray());
             Assert.Equal(new[] { "Worm", "Adware" }, ScanTasks.getSignatures("Nightly").ToArray());
+            XDocument task = XDocument.Load(InFolder("Tasks", "Nightly.xml"));
+            Assert.Equal(new[] { "cache" }, task.Descendants("Keyword").Select(e => e.Value));
+            Assert.Equal(new[] { ".tmp" }, task.Descendants("Extension").Select(e => e.Value));
         }
 
         [Fact]

@@ -61,6 +61,20 @@ namespace EduSweep_2.Backends
 
             xmlWriter.WriteEndElement();
 
+            xmlWriter.WriteStartElement("ExcludedKeywords");
+            foreach (string item in keywordExclusions)
+            {
+                xmlWriter.WriteElementString("Keyword", item);
+            }
+            xmlWriter.WriteEndElement();
+
+            xmlWriter.WriteStartElement("ExcludedExtensions");
+            foreach (string item in extensionExclusions)
+            {
+                xmlWriter.WriteElementString("Extension", item);
+            }
+            xmlWriter.WriteEndElement();
+
             xmlWriter.WriteStartElement("Signatures");
             foreach (string item in enabledSignatures)
             {
@@ -69,7 +83,7 @@ namespace EduSweep_2.Backends
 
             xmlWriter.WriteEndElement();
 
-            // Closes the Task root element; the three list sections must each be closed first so
+            // Closes the Task root element; the five list sections must each be closed first so
             // they stay nested inside it.
             xmlWriter.WriteEndElement();
 
