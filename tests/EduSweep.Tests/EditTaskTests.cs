@@ -134,6 +134,25 @@ namespace EduSweep.Tests
         }
 
         [Fact]
+        public void NewTargetsLeaveExcludedLocationsAlone()
+        {
+            using (EditTask form = openTask(new string[0], new[] { @"\\nas\docs\tmp", @"\\nas\old" }))
+            {
+                string[] shown = messageBoxesShownBy(() =>
+                {
+                    foreach (string address in new[] { @"\\nas\docs", @"\\nas\old\sub" })
+                    {
+                        press<AddNetworkPath>("buttonOK", address, "textBoxAddress");
+                        field<ToolStripItem>(form, "networkPathToolStripMenuItem").PerformClick();
+                    }
+                });
+
+                Assert.Empty(shown);
+                Assert.Equal(new[] { @"\\nas\docs\tmp|Excluded Location", @"\\nas\old|Excluded Location", @"\\nas\docs\|Network Path", @"\\nas\old\sub\|Network Path" }, rows(field<ListView>(form, "listViewTargets")));
+            }
+        }
+
+        [Fact]
         public void ColumnHeaderClicksSortWithoutCaseAndReverse()
         {
             using (EditTask form = openTask(new[] { "/zeta", "/apps" }, new[] { "/Beta" }))

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using EduSweep_2.Properties;
 using Xunit;
@@ -36,6 +38,29 @@ namespace EduSweep.Tests
         protected static void installTrIDDefinitions()
         {
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TrIDDefs.TRD"), InFolder("Signatures", "TrIDDefs.TRD"));
+        }
+
+        /// <summary>
+        /// Runs the action, closing each message box it shows as a user would, and gives back their
+        /// captions, so that a test sees them instead of waiting on them.
+        /// </summary>
+        protected static string[] messageBoxesShownBy(Action action)
+        {
+            List<string> captions = new List<string>();
+            using (Timer timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name == "MessageBoxForm").ToArray())
+                    {
+                        captions.Add(box.Text);
+                        box.Close();
+                    }
+                };
+                timer.Start();
+                action();
+            }
+            return captions.ToArray();
         }
 
         public void Dispose()

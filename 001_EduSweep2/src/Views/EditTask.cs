@@ -58,6 +58,11 @@ namespace EduSweep_2.Views
                     bool alreadyExists = false;
                     foreach (ListViewItem target in listViewTargets.Items)
                     {
+                        // Only target rows take part; an excluded location neither covers nor is
+                        // covered by a new target.
+                        if (target.SubItems[1].Text != "Local Path" && target.SubItems[1].Text != "Network Path")
+                            continue;
+
                         // Matching is by string prefix, and the trailing backslash added above
                         // keeps it on folder boundaries: with "C:\Data\" listed, "C:\Data\Sub\" is
                         // refused, while "C:\DataOld\" is not.
@@ -439,6 +444,8 @@ namespace EduSweep_2.Views
                             // replaces the text as given, and the type column is not recomputed.
                             if (!path.cancelled)
                                 this.listViewTargets.SelectedItems[0].Text = path.getPath();
+
+                            path.Dispose();
                         }
                         break;
                     case "Network Path":
@@ -449,6 +456,8 @@ namespace EduSweep_2.Views
 
                             if (!path.cancelled)
                                 this.listViewTargets.SelectedItems[0].Text = path.getPath();
+
+                            path.Dispose();
                         }
                         break;
                 }
@@ -460,6 +469,7 @@ namespace EduSweep_2.Views
             SignatureDetails details = new SignatureDetails();
             details.Tag = this.listViewSignatures.SelectedItems[0].Text;
             details.ShowDialog(this);
+            details.Dispose();
         }
 
         private void listViewSignatures_DoubleClick(object sender, EventArgs e)
@@ -467,6 +477,7 @@ namespace EduSweep_2.Views
             SignatureDetails details = new SignatureDetails();
             details.Tag = this.listViewSignatures.SelectedItems[0].Text;
             details.ShowDialog(this);
+            details.Dispose();
         }
 
         private void resizeHeaders()
