@@ -43,6 +43,17 @@ namespace EduSweep.Tests
         }
 
         [Fact]
+        public void DownloadTakesTheSignaturesFromTheRepositoryThatAnswered()
+        {
+            Settings.Default.RepositoryPath = new Uri(Path.Combine(Root, "offline")).AbsoluteUri;
+            Updates updates = new Updates();
+
+            Assert.Empty(messageBoxesShownBy(updates.downloadUpdates));
+            foreach (string file in new[] { "Autorun Worm.xml", "Fake Toolbar.xml" })
+                Assert.Equal(File.ReadAllBytes(Path.Combine(repository, file)), File.ReadAllBytes(InFolder("Signatures", file)));
+        }
+
+        [Fact]
         public void CheckListsOnlySignaturesThatDiffer()
         {
             File.Copy(Path.Combine(repository, "Autorun Worm.xml"), InFolder("Signatures", "Autorun Worm.xml"));

@@ -85,6 +85,9 @@ namespace EduSweep_2.Backends
                 {
                     downloader.DownloadFile(new Uri(secondaryRepositoryAddress + "/programversion.xml"), Application.StartupPath + @"\Signatures\repo\programversion.xml");
                     downloader.DownloadFile(new Uri(secondaryRepositoryAddress + "/signatureindex.xml"), Application.StartupPath + @"\Signatures\repo\signatureindex.xml");
+
+                    //The signature files are fetched from the repository that answered:
+                    primaryRepositoryAddress = secondaryRepositoryAddress;
                 }
                 catch
                 {
@@ -122,8 +125,8 @@ namespace EduSweep_2.Backends
 
                 foreach (var program in programInformation)
                 {
-                    int x = Int32.Parse(program.version.Replace(".", string.Empty));
-                    int y = Int32.Parse(Application.ProductVersion.Replace(".", string.Empty));
+                    Version x = new Version(program.version);
+                    Version y = new Version(Application.ProductVersion);
 
                     if (x > y)
                         remoteProgramVersion = program.version;
@@ -230,10 +233,11 @@ namespace EduSweep_2.Backends
                         catch { }
                     }
 
-                    downloader.DownloadFile(new Uri(Settings.Default.RepositoryPath + "/" + fileInformation[2]), signaturePath);
+                    downloader.DownloadFile(new Uri(primaryRepositoryAddress + "/" + fileInformation[2]), signaturePath);
                 }
-                catch
+                catch (Exception ex)
                 {
+                    MessageBox.Show("The signature " + fileInformation[0] + " could not be downloaded." + Environment.NewLine + "Detail: " + ex.Message, "EduSweep 2", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
         }
@@ -264,7 +268,10 @@ namespace EduSweep_2.Backends
 
                 File.Delete(Application.StartupPath + @"\Signatures\triddefs.zip");
             }
-            catch { }
+            catch (Exception ex)
+            {
+                MessageBox.Show("The file identification signatures could not be downloaded." + Environment.NewLine + "Detail: " + ex.Message, "EduSweep 2", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 
         public ArrayList getAvailableSignatureUpdates()
