@@ -24,7 +24,7 @@ namespace EduSweep.Tests
         }
 
         [Fact]
-        public void InstalledSignaturesSkipOtherFilesAndMissingOnesHaveNoTraces()
+        public void InstalledSignaturesSkipOtherFilesAndAMissingOneIsReported()
         {
             SignatureCreatorTests.createSignature("Worm", "Ann", ".vbs", "autorun");
             SignatureCreatorTests.createSignature("Adware", "Bob", ".exe,.dll", "toolbar");
@@ -34,7 +34,8 @@ namespace EduSweep.Tests
             Assert.Equal(2, signatures.Count);
             Assert.Contains(new[] { "Adware", "1.0.0", "3", "Bob" }, signatures.ToArray());
 
-            ArrayList traces = Signatures.getTraces("Missing");
+            ArrayList traces = null;
+            Assert.Equal(new[] { "EduSweep 2" }, messageBoxesShownBy(() => traces = Signatures.getTraces("Missing")));
             Assert.All(traces.ToArray(), list => Assert.Empty((ArrayList)list));
         }
 

@@ -59,7 +59,10 @@ namespace EduSweep_2.Backends
             {
                 signatureDoc = XDocument.Load(Application.StartupPath + @"\Signatures\" + signatureName + ".xml");
             }
-            catch { }
+            catch (Exception ex)
+            {
+                MessageBox.Show("The signature's traces could not be loaded." + Environment.NewLine + "Detail: " + ex.Message, "EduSweep 2", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
 
             if (signatureDoc != null)
             {
