@@ -1,9 +1,11 @@
 // Stand-in for WMI through System.Management, which Windows serves and Mono does not (its
 // InvokeMethod throws NotImplementedException). It keeps only the members that FileScanner calls
-// and answers one query: GetSecurityDescriptor on Win32_LogicalFileSecuritySetting.path='<file>',
+// and answers one query: GetSecurityDescriptor on Win32_LogicalFileSecuritySetting.path='<file>'
+// (backslashes and quotes escaped with a backslash),
 // whose Descriptor's Owner has this machine's name as Domain and the file's owner, read from the
 // file system, as Name. A file that does not exist throws, as WMI does.
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using Mono.Unix;
 
 namespace System.Management
@@ -52,7 +54,7 @@ namespace System.Management
             if (methodName != "GetSecurityDescriptor" || !path.StartsWith(fileSecurityPath) || !path.EndsWith("'"))
                 throw new NotSupportedException("Only GetSecurityDescriptor on a Win32_LogicalFileSecuritySetting is answered.");
 
-            string fileName = path.Substring(fileSecurityPath.Length, path.Length - fileSecurityPath.Length - 1);
+            string fileName = Regex.Unescape(path.Substring(fileSecurityPath.Length, path.Length - fileSecurityPath.Length - 1));
             ManagementBaseObject owner = new ManagementBaseObject();
             owner.Properties.Add("Name", new UnixFileInfo(fileName).OwnerUser.UserName);
             owner.Properties.Add("Domain", Environment.MachineName);

@@ -242,9 +242,9 @@ namespace EduSweep_2.Backends
 
             try
             {
-                // The path is placed inside single quotes in the WMI object path, so a path
-                // containing a quote or backslash changes how that path is parsed.
-                ManagementObject f = new ManagementObject(@"Win32_LogicalFileSecuritySetting.path='" + filePath + "'");
+                // The path is placed inside single quotes in the WMI object path, so its
+                // backslashes and quotes are escaped with a backslash.
+                ManagementObject f = new ManagementObject(@"Win32_LogicalFileSecuritySetting.path='" + filePath.Replace(@"\", @"\\").Replace("'", @"\'") + "'");
                 ManagementBaseObject outPar = f.InvokeMethod("GetSecurityDescriptor", null, null);
 
                 if (outPar != null)
