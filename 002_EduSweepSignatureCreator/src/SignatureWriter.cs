@@ -19,43 +19,44 @@ namespace EduSweep_Signature_Creator
 
             // The path is relative to the working directory, and an existing file with the same
             // signature name is overwritten.
-            XmlTextWriter tw = new XmlTextWriter("Signatures\\" + signatureName + ".xml", Encoding.UTF8);
+            using (XmlTextWriter tw = new XmlTextWriter("Signatures\\" + signatureName + ".xml", Encoding.UTF8))
+            {
+                tw.Formatting = Formatting.Indented;
+                //start document
+                tw.WriteProcessingInstruction("xml", "version='1.0' encoding='UTF-8'");
 
-            tw.Formatting = Formatting.Indented;
-            //start document
-            tw.WriteProcessingInstruction("xml", "version='1.0' encoding='UTF-8'");
+                tw.WriteStartElement("Signature");
 
-            tw.WriteStartElement("Signature");
+                tw.WriteElementString("Title", signatureName);
+                tw.WriteElementString("Creator", creatorName);
+                // The short date follows the current culture, so its text differs between machines.
+                tw.WriteElementString("Date", DateTime.Now.ToShortDateString());
+                tw.WriteElementString("Version", "1.0.0");
+                // The count is written exactly as passed in. It is not worked out from the lengths of
+                // the lists.
+                tw.WriteElementString("TraceCount", traceCount.ToString());
 
-            tw.WriteElementString("Title", signatureName);
-            tw.WriteElementString("Creator", creatorName);
-            // The short date follows the current culture, so its text differs between machines.
-            tw.WriteElementString("Date", DateTime.Now.ToShortDateString());
-            tw.WriteElementString("Version", "1.0.0");
-            // The count is written exactly as passed in. It is not worked out from the lengths of
-            // the lists.
-            tw.WriteElementString("TraceCount", traceCount.ToString());
+                tw.WriteStartElement("ExtensionTraces");
+                foreach (string extensionTrace in extensionTraces)
+                    tw.WriteElementString("ExtensionTrace", extensionTrace);
+                tw.WriteEndElement();
 
-            tw.WriteStartElement("ExtensionTraces");
-            foreach (string extensionTrace in extensionTraces)
-                tw.WriteElementString("ExtensionTrace", extensionTrace);
-            tw.WriteEndElement();
+                tw.WriteStartElement("KeywordTraces");
+                foreach (string keywordTrace in keywordTraces)
+                    tw.WriteElementString("KeywordTrace", keywordTrace);
+                tw.WriteEndElement();
 
-            tw.WriteStartElement("KeywordTraces");
-            foreach (string keywordTrace in keywordTraces)
-                tw.WriteElementString("KeywordTrace", keywordTrace);
-            tw.WriteEndElement();
+                tw.WriteStartElement("FileTraces");
+                foreach (string fileTrace in fileTraces)
+                    tw.WriteElementString("FileTrace", createHash(fileTrace));
+                tw.WriteEndElement();
 
-            tw.WriteStartElement("FileTraces");
-            foreach (string fileTrace in fileTraces)
-                tw.WriteElementString("FileTrace", createHash(fileTrace));
-            tw.WriteEndElement();
-
-            // This closes the Signature root, so it must come after all three list elements are
-            // closed.
-            tw.WriteEndElement();
-            tw.Flush();
-            tw.Close();
+                // This closes the Signature root, so it must come after all three list elements are
+                // closed.
+                tw.WriteEndElement();
+                tw.Flush();
+                tw.Close();
+            }
         }
 
         //create SHA1 hash of file, prefixed with the file length
