@@ -66,8 +66,8 @@ namespace EduSweep_Signature_Creator
             FileInfo info = new FileInfo(fileName);
             // Each file trace is the byte length, a "|", then the hash. A 1024-byte file gives
             // "1024|" followed by 40 hex characters.
-            string sInitVector = info.Length + "|";
-            StringBuilder sb = new StringBuilder(sInitVector);
+            string lengthPrefix = info.Length + "|";
+            StringBuilder sb = new StringBuilder(lengthPrefix);
 
             using (FileStream fs = File.Open(fileName, FileMode.Open, FileAccess.Read))
             {

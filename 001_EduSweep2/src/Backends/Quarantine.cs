@@ -71,21 +71,20 @@ namespace EduSweep_2.Backends
             int count = 0;
             if (File.Exists(Application.StartupPath + "\\Quarantine\\" + fileName))
             {
-                var fileNameOnly = new FileInfo(fullPath);
-                string extension;
+                var fileInfo = new FileInfo(fullPath);
+                string fileNameBase;
                 string newFullPath = null;
 
-                // The variable named extension holds the base name without its extension; the real
-                // extension is added back after the counter.
-                if (!String.IsNullOrEmpty(fileNameOnly.Extension))
-                    extension = fileNameOnly.Name.Substring(0, fileNameOnly.Name.LastIndexOf('.'));
+                // The counter goes between the base name and the extension.
+                if (!String.IsNullOrEmpty(fileInfo.Extension))
+                    fileNameBase = fileInfo.Name.Substring(0, fileInfo.Name.LastIndexOf('.'));
                 else
-                    extension = fileNameOnly.Name;
+                    fileNameBase = fileInfo.Name;
 
                 do
                 {
                     count++;
-                    fileName = extension + count + fileNameOnly.Extension;
+                    fileName = fileNameBase + count + fileInfo.Extension;
                     newFullPath = Application.StartupPath + "\\Quarantine\\" + fileName;
                 }
                 while (File.Exists(newFullPath));

@@ -125,10 +125,10 @@ namespace EduSweep_2.Backends
 
                 foreach (var program in programInformation)
                 {
-                    Version x = new Version(program.version);
-                    Version y = new Version(Application.ProductVersion);
+                    Version remoteVersion = new Version(program.version);
+                    Version localVersion = new Version(Application.ProductVersion);
 
-                    if (x > y)
+                    if (remoteVersion > localVersion)
                         remoteProgramVersion = program.version;
                     else
                         remoteProgramVersion = string.Empty;

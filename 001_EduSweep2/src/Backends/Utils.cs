@@ -110,14 +110,14 @@ namespace EduSweep_2.Backends
             // unchanged.
             if (File.Exists(Application.StartupPath + "\\Quarantine\\" + fileName))
             {
-                FileInfo fleInf = new FileInfo(fullPath);
+                FileInfo fileInfo = new FileInfo(fullPath);
 
                 // The extension is split off so the counter lands before it: "report.txt" becomes
                 // "report1.txt", then "report2.txt", until no such file exists in the quarantine.
-                if (!String.IsNullOrEmpty(fleInf.Extension))
-                    fileNameBase = fleInf.Name.Substring(0, fleInf.Name.LastIndexOf('.'));
+                if (!String.IsNullOrEmpty(fileInfo.Extension))
+                    fileNameBase = fileInfo.Name.Substring(0, fileInfo.Name.LastIndexOf('.'));
                 else
-                    fileNameBase = fleInf.Name;
+                    fileNameBase = fileInfo.Name;
 
                 // The loop ends only when a free name is found, so the counter climbs by one per
                 // existing clash.
@@ -125,7 +125,7 @@ namespace EduSweep_2.Backends
                 {
                     uniqueId++;
                     //reconstitute the file name for the check
-                    fileName = fileNameBase + uniqueId + fleInf.Extension;
+                    fileName = fileNameBase + uniqueId + fileInfo.Extension;
                 }
             }
             return fileName;
@@ -229,11 +229,11 @@ namespace EduSweep_2.Backends
         {
             if (Properties.Settings.Default.ReportCleanupEnabled)
             {
-                DirectoryInfo quarDI = new DirectoryInfo(Application.StartupPath + "\\Reports");
+                DirectoryInfo reportsDI = new DirectoryInfo(Application.StartupPath + "\\Reports");
                 long fileLimit = Properties.Settings.Default.MaximumReportAge * TimeSpan.TicksPerDay;
                 // Only .html reports are considered; other files in the Reports folder are never
                 // removed.
-                foreach (FileInfo file in quarDI.GetFiles("*.html"))
+                foreach (FileInfo file in reportsDI.GetFiles("*.html"))
                 {
                     TimeSpan ts = DateTime.Now.Subtract(file.CreationTime);
                     if (ts.Ticks > fileLimit)

@@ -32,7 +32,7 @@ namespace EduSweep_2.Views
         private ToolStripButton toolStripButtonSignatureDetails;
         private System.Windows.Forms.ListView listViewSignatures;
         private ColumnHeader columnHeaderName;
-        private ColumnHeader columnHeaderType;
+        private ColumnHeader columnHeaderVersion;
         private ColumnHeader columnHeaderTraces;
         private readonly string taskName;
         private readonly ListViewColumnSorter locationsColumnSorter;
@@ -54,7 +54,7 @@ namespace EduSweep_2.Views
             this.groupBox1 = new GroupBox();
             this.listViewSignatures = new System.Windows.Forms.ListView();
             this.columnHeaderName = new ColumnHeader();
-            this.columnHeaderType = new ColumnHeader();
+            this.columnHeaderVersion = new ColumnHeader();
             this.columnHeaderTraces = new ColumnHeader();
             this.toolStrip1 = new ToolStrip();
             this.toolStripButtonSignatureDetails = new ToolStripButton();
@@ -103,7 +103,7 @@ namespace EduSweep_2.Views
             this.listViewSignatures.CheckBoxes = true;
             this.listViewSignatures.Columns.AddRange(new[] {
             this.columnHeaderName,
-            this.columnHeaderType,
+            this.columnHeaderVersion,
             this.columnHeaderTraces});
             this.listViewSignatures.FullRowSelect = true;
             this.listViewSignatures.Location = new System.Drawing.Point(3, 41);
@@ -119,8 +119,8 @@ namespace EduSweep_2.Views
             this.listViewSignatures.ColumnClick += new ColumnClickEventHandler(this.listViewSignatures_ColumnClick);
             this.columnHeaderName.Text = "Name";
             this.columnHeaderName.Width = 278;
-            this.columnHeaderType.Text = "Version";
-            this.columnHeaderType.Width = 55;
+            this.columnHeaderVersion.Text = "Version";
+            this.columnHeaderVersion.Width = 55;
             this.columnHeaderTraces.Text = "Traces";
             this.columnHeaderTraces.Width = 62;
             this.toolStrip1.Anchor = ((AnchorStyles.Bottom | AnchorStyles.Left)

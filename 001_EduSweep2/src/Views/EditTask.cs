@@ -142,12 +142,12 @@ namespace EduSweep_2.Views
             {
                 ListViewItem item = new ListViewItem();
                 item.Text = signature[0];
-                ListViewItem.ListViewSubItem subItemPath = new ListViewItem.ListViewSubItem();
-                subItemPath.Text = signature[1];
-                ListViewItem.ListViewSubItem subItemDate = new ListViewItem.ListViewSubItem();
-                subItemDate.Text = signature[2];
-                item.SubItems.Add(subItemPath);
-                item.SubItems.Add(subItemDate);
+                ListViewItem.ListViewSubItem subItemVersion = new ListViewItem.ListViewSubItem();
+                subItemVersion.Text = signature[1];
+                ListViewItem.ListViewSubItem subItemTraces = new ListViewItem.ListViewSubItem();
+                subItemTraces.Text = signature[2];
+                item.SubItems.Add(subItemVersion);
+                item.SubItems.Add(subItemTraces);
                 this.listViewSignatures.Items.Add(item);
             }
             this.listViewSignatures.EndUpdate();
