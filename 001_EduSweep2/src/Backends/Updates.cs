@@ -167,7 +167,7 @@ namespace EduSweep_2.Backends
                     tempList.Add(arr);
                 }
 
-                //Loop through the lost to check if signatures need to be updated:
+                //Loop through the list to check if signatures need to be updated:
                 foreach (String[] fileInformation in tempList)
                 {
                     string signaturePath = getSignatureFilePath(fileInformation[2]);

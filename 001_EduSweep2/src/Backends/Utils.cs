@@ -58,8 +58,7 @@ namespace EduSweep_2.Backends
             // the result.
             if (File.Exists(fullFilePath))
             {
-                Icon ic = Icon.ExtractAssociatedIcon(fullFilePath);
-                return ic;
+                return Icon.ExtractAssociatedIcon(fullFilePath);
             }
             else
                 return null;
@@ -74,8 +73,7 @@ namespace EduSweep_2.Backends
             // A missing file gives null here too, matching getFileIcon.
             if (ic == null)
                 return null;
-            Bitmap bmp = ic.ToBitmap();
-            return bmp;
+            return ic.ToBitmap();
         }
 
         /// <summary>
